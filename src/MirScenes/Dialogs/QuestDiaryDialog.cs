@@ -275,8 +275,8 @@ namespace Client.MirScenes.Dialogs
                         case MirClass.Archer:
                             if (!info.ClassNeeded.HasFlag(RequiredClass.Archer)) return false;
                             break;
-                        case MirClass.Yiwang:
-                            if (!info.ClassNeeded.HasFlag(RequiredClass.Yiwang)) return false;
+                        case MirClass.Monk:
+                            if (!info.ClassNeeded.HasFlag(RequiredClass.Monk)) return false;
                             break;
                     }
                 }

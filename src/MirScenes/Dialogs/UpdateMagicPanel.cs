@@ -6,8 +6,8 @@ using Client.MirSounds;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ClientPackets = C;
-using ServerPackets = S;
+using C = ClientPackets;
+using S = ServerPackets;
 
 namespace Client.MirScenes.Dialogs
 {

@@ -1,0 +1,82 @@
+using System.IO;
+using Shared;
+
+namespace ClientPackets
+{
+    public sealed class UseItem : Packet
+    {
+        public override short Index => (short)ClientPacketIds.UseItem;
+
+        public ulong UniqueID;
+
+        protected override void ReadPacket(BinaryReader reader)
+        {
+            UniqueID = reader.ReadUInt64();
+        }
+
+        protected override void WritePacket(BinaryWriter writer)
+        {
+            writer.Write(UniqueID);
+        }
+    }
+
+    public sealed class ToggleItemFavourite : Packet
+    {
+        public override short Index => (short)ClientPacketIds.ToggleItemFavourite;
+
+        public ulong UniqueID;
+        public bool Favourite;
+
+        protected override void ReadPacket(BinaryReader reader)
+        {
+            UniqueID = reader.ReadUInt64();
+            Favourite = reader.ReadBoolean();
+        }
+
+        protected override void WritePacket(BinaryWriter writer)
+        {
+            writer.Write(UniqueID);
+            writer.Write(Favourite);
+        }
+    }
+
+    public sealed class RequestMagicUpgradeInfo : Packet
+    {
+        public override short Index => (short)ClientPacketIds.RequestMagicUpgradeInfo;
+
+        public Spell Magic;
+        public byte LevelDeseado;
+
+        protected override void ReadPacket(BinaryReader reader)
+        {
+            Magic = (Spell)reader.ReadByte();
+            LevelDeseado = reader.ReadByte();
+        }
+
+        protected override void WritePacket(BinaryWriter writer)
+        {
+            writer.Write((byte)Magic);
+            writer.Write(LevelDeseado);
+        }
+    }
+
+    public sealed class MagicUpdate : Packet
+    {
+        public override short Index => (short)ClientPacketIds.MagicUpdate;
+
+        public Spell Magic;
+        public byte LevelDeseado;
+
+        protected override void ReadPacket(BinaryReader reader)
+        {
+            Magic = (Spell)reader.ReadByte();
+            LevelDeseado = reader.ReadByte();
+        }
+
+        protected override void WritePacket(BinaryWriter writer)
+        {
+            writer.Write((byte)Magic);
+            writer.Write(LevelDeseado);
+        }
+    }
+}

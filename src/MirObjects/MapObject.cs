@@ -1,0 +1,7 @@
+namespace Client.MirObjects
+{
+    public abstract class MapObject
+    {
+        public static UserObject User;
+    }
+}
