@@ -72,6 +72,8 @@ namespace Tests
             cells[0].Item.UserFavourite = true;
             Harness.Click(cells[0], MouseButtons.Right);
             Assert.Equal(GameLanguage.ContextMenu_RemoveFavourite, toggle.Text);
+            Harness.Click(new Point(600, 400));
+            Assert.False(scene.ItemMenu.Visible);
             Harness.AssertNothingSent();
         }
 

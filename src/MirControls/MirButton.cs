@@ -8,7 +8,7 @@ namespace Client.MirControls
     {
         public int HoverIndex = -1, PressedIndex = -1;
         public string Text;
-        public Font Font = new Font(Settings.FontName, 8F);
+        public Font Font = DefaultFont;
         public Color ForeColour = Color.White;
 
         /// <summary>

@@ -10,6 +10,8 @@ namespace Client.MirControls
 {
     public class MirControl : IDisposable
     {
+        protected static readonly Font DefaultFont = new Font(Settings.FontName, 8F);
+
         private MirControl _parent;
         private Size _size;
 

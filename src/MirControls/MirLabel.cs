@@ -8,7 +8,7 @@ namespace Client.MirControls
         private string _text = string.Empty;
         private bool _autoSize;
 
-        public Font Font = new Font(Settings.FontName, 8F);
+        public Font Font = DefaultFont;
         public Color ForeColour = Color.White, OutLineColour = Color.Black;
         public TextFormatFlags DrawFormat;
         public bool OutLine;

@@ -102,13 +102,16 @@ namespace Client.MirScenes
         }
 
         /// <summary>
-        /// A right click on an item cell opens the item menu for it at the mouse.
+        /// A right click on an item cell opens the item menu for it at the mouse; a press anywhere
+        /// else but on the menu's buttons closes the menu.
         /// </summary>
         public override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
             if (e.Button == MouseButtons.Right && MouseControl is MirItemCell cell)
                 ItemMenu.ShowFor(cell, e.Location);
+            else if (ItemMenu.Visible && MouseControl?.Parent != ItemMenu)
+                ItemMenu.Hide();
         }
 
         /// <summary>

@@ -12,8 +12,6 @@ namespace Client.MirScenes
     /// </summary>
     public abstract class MirScene : MirControl
     {
-        private static readonly Font HintFont = new Font(Settings.FontName, 8F);
-
         public static MirScene ActiveScene;
         /// <summary>
         /// The control under the mouse, and the one pressed and not yet released.
@@ -88,7 +86,7 @@ namespace Client.MirScenes
             string hint = MouseControl?.Hint;
             if (string.IsNullOrEmpty(hint) || MouseControl.IsDisposed) return;
 
-            Size size = TextRenderer.MeasureText(graphics, hint, HintFont);
+            Size size = TextRenderer.MeasureText(graphics, hint, DefaultFont);
             Rectangle area = new Rectangle(MouseLocation.X + 16, MouseLocation.Y + 16, size.Width + 8, size.Height + 6);
             area.X = System.Math.Min(area.X, Settings.ScreenWidth - area.Width);
             area.Y = System.Math.Min(area.Y, Settings.ScreenHeight - area.Height);
@@ -96,7 +94,7 @@ namespace Client.MirScenes
             using (SolidBrush brush = new SolidBrush(Color.FromArgb(230, 20, 20, 20)))
                 graphics.FillRectangle(brush, area);
             graphics.DrawRectangle(Pens.Goldenrod, area.X, area.Y, area.Width - 1, area.Height - 1);
-            TextRenderer.DrawText(graphics, hint, HintFont, new Point(area.X + 4, area.Y + 3), Color.White);
+            TextRenderer.DrawText(graphics, hint, DefaultFont, new Point(area.X + 4, area.Y + 3), Color.White);
         }
     }
 }
