@@ -40,10 +40,11 @@ namespace ClientPackets
         }
     }
 
-    public sealed class RequestMagicUpgradeInfo : Packet
+    /// <summary>
+    /// A skill and the level asked for it.
+    /// </summary>
+    public abstract class MagicLevelPacket : Packet
     {
-        public override short Index => (short)ClientPacketIds.RequestMagicUpgradeInfo;
-
         public Spell Magic;
         public byte LevelDeseado;
 
@@ -60,23 +61,13 @@ namespace ClientPackets
         }
     }
 
-    public sealed class MagicUpdate : Packet
+    public sealed class RequestMagicUpgradeInfo : MagicLevelPacket
+    {
+        public override short Index => (short)ClientPacketIds.RequestMagicUpgradeInfo;
+    }
+
+    public sealed class MagicUpdate : MagicLevelPacket
     {
         public override short Index => (short)ClientPacketIds.MagicUpdate;
-
-        public Spell Magic;
-        public byte LevelDeseado;
-
-        protected override void ReadPacket(BinaryReader reader)
-        {
-            Magic = (Spell)reader.ReadByte();
-            LevelDeseado = reader.ReadByte();
-        }
-
-        protected override void WritePacket(BinaryWriter writer)
-        {
-            writer.Write((byte)Magic);
-            writer.Write(LevelDeseado);
-        }
     }
 }
