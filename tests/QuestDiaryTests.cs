@@ -100,17 +100,19 @@ namespace Tests
 
             Harness.Wheel(diary.TaskGroups[0], -120);
             Assert.Equal("- Gamma", Harness.LabelText(diary.TaskGroups.Single()));
-            Assert.Equal("Quest 100 (done)", FirstQuest(diary));
+            Assert.Equal("Quest 101 (done)", FirstQuest(diary));
             Assert.Equal(16 * 25, diary.TaskGroups.Single().SizeY);
 
             Harness.Click(down);
-            Assert.Equal("Quest 103 (done)", FirstQuest(diary));
+            Assert.Equal("Quest 104 (done)", FirstQuest(diary));
             Harness.Wheel(diary.TaskGroups[0], -120);
-            Assert.Equal("Quest 105 (done)", FirstQuest(diary));
+            Assert.Equal("Quest 106 (done)", FirstQuest(diary));
+            // The last page still ends with the group's last quest.
+            Assert.Equal("Quest 129 (done)", diary.TaskGroups[0].Controls.OfType<MirLabel>().Last().Text.Trim());
             Assert.False(down.Enabled);
 
             Harness.Wheel(diary.TaskGroups[0], 120);
-            Assert.Equal("Quest 102 (done)", FirstQuest(diary));
+            Assert.Equal("Quest 103 (done)", FirstQuest(diary));
             Harness.Click(up);
             Harness.Click(up);
             Assert.Equal(3, diary.TaskGroups.Count);

@@ -462,12 +462,12 @@ namespace Client.MirScenes.Dialogs
 
                 // Determina se la rotella di questo gruppo è "chiusa" e skipIntoGroup > 0
                 List<ClientQuestProgress> visible = displayList;
-                // The header is the group's first line, so skipping k lines into an open group
-                // drops k-1 quests.
+                // The header stays in view in place of the group's first visible line, so skipping
+                // k lines into an open group drops k quests.
                 if (expanded && skipIntoGroup > 0)
                 {
-                    // saltiamo la prima rotella + (skipIntoGroup - 1) quest
-                    int subSkip = skipIntoGroup - 1;
+                    // la rotella resta in vista, saltiamo skipIntoGroup quest
+                    int subSkip = skipIntoGroup;
                     if (subSkip < displayList.Count)
                         visible = displayList.Skip(subSkip).Take(drawN - 1).ToList();
                     else
