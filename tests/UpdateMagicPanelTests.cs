@@ -43,7 +43,7 @@ namespace Tests
             Assert.Equal("Level: 40", panel.RequiredLevelLabel.Text);
             Assert.Equal("SP: 800", panel.RequiredSPLabel.Text);
             Assert.Equal("Pw: 26->32\nCD: 10->8\nMP: 3->4", panel.UpgradeInfoLabelLeft.Text);
-            Assert.Equal("Rng: 9->10\nAoE: 1->2\n… +1 more", panel.UpgradeInfoLabelRight.Text);
+            Assert.Equal("Rng: 9->10\nAoE: 1->2\n… +2 more", panel.UpgradeInfoLabelRight.Text);
             Assert.Equal("Power: 26 → 32\nCooldown: 10 → 8\nMana Cost: 3 → 4\nRange: 9 → 10\nArea: 1 → 2\nZz: 1 → 2\nStun: 0 → 1", panel.UpgradeInfoLabelLeft.Hint);
 
             Harness.Click(panel.SaveButton);

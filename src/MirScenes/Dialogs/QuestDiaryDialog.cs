@@ -308,7 +308,7 @@ namespace Client.MirScenes.Dialogs
                 for (int i = 0; i < Quests.Count; i++)
                 {
                     ClientQuestProgress prog = Quests[i];
-                    if (prog == null || prog.QuestInfo == null || prog.QuestInfo.Group != groupId)
+                    if (prog == null || prog.QuestInfo == null || prog.QuestInfo.Group != groupList[g])
                         continue;
 
                     activeGroupQuests.Add(prog);
@@ -318,7 +318,7 @@ namespace Client.MirScenes.Dialogs
                 for (int i = 0; i < ghostCompletedQuests.Count; i++)
                 {
                     ClientQuestInfo info = ghostCompletedQuests[i];
-                    if (info == null || info.Group != groupId)
+                    if (info == null || info.Group != groupList[g])
                         continue;
 
                     ghostGroupQuests.Add(info);
@@ -355,7 +355,7 @@ namespace Client.MirScenes.Dialogs
                     for (int i = 0; i < GameScene.QuestInfoList.Count; i++)
                     {
                         ClientQuestInfo info = GameScene.QuestInfoList[i];
-                        if (info == null || info.Group != groupId)
+                        if (info == null || info.Group != groupList[g])
                             continue;
 
                         if (isRepeatableOrDaily(info) || !canSeeGhostQuest(info))

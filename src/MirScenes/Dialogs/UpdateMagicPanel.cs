@@ -394,10 +394,10 @@ namespace Client.MirScenes.Dialogs
             lines.RemoveAll(s => string.IsNullOrWhiteSpace(s));
 
             // Only six slots fit in the two columns, so the sixth slot is replaced with a marker
-            // carrying the overflow count.
+            // carrying the count of lines left out, its own line included.
             if (lines.Count > 6)
             {
-                int extra = lines.Count - 6;
+                int extra = lines.Count - 5;
                 lines = lines.GetRange(0, 6);
                 lines[5] = $"… +{extra} more";
             }
