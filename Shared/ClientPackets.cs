@@ -46,18 +46,18 @@ namespace ClientPackets
     public abstract class MagicLevelPacket : Packet
     {
         public Spell Magic;
-        public byte LevelDeseado;
+        public byte TargetLevel;
 
         protected override void ReadPacket(BinaryReader reader)
         {
             Magic = (Spell)reader.ReadByte();
-            LevelDeseado = reader.ReadByte();
+            TargetLevel = reader.ReadByte();
         }
 
         protected override void WritePacket(BinaryWriter writer)
         {
             writer.Write((byte)Magic);
-            writer.Write(LevelDeseado);
+            writer.Write(TargetLevel);
         }
     }
 

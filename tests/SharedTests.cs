@@ -75,8 +75,8 @@ namespace Tests
             {
                 new C.UseItem { UniqueID = 12345678901 },
                 new C.ToggleItemFavourite { UniqueID = 42, Favourite = true },
-                new C.RequestMagicUpgradeInfo { Magic = Spell.ThunderBolt, LevelDeseado = 6 },
-                new C.MagicUpdate { Magic = Spell.Mirroring, LevelDeseado = 5 }
+                new C.RequestMagicUpgradeInfo { Magic = Spell.ThunderBolt, TargetLevel = 6 },
+                new C.MagicUpdate { Magic = Spell.Mirroring, TargetLevel = 5 }
             };
 
             foreach (Packet p in server.Concat(client))

@@ -32,7 +32,7 @@ namespace Tests
 
             C.RequestMagicUpgradeInfo request = Harness.Read<C.RequestMagicUpgradeInfo>();
             Assert.Equal(Spell.FireBall, request.Magic);
-            Assert.Equal(6, request.LevelDeseado);
+            Assert.Equal(6, request.TargetLevel);
             // Level 5 has reached the first two level buttons.
             Assert.Equal(new[] { false, false, true, true }, panel.MKeys.Select(k => k.Enabled));
 
@@ -50,7 +50,7 @@ namespace Tests
             Harness.Click(scene.Controls.OfType<MirMessageBox>().Last().OKButton);
             C.MagicUpdate update = Harness.Read<C.MagicUpdate>();
             Assert.Equal(Spell.FireBall, update.Magic);
-            Assert.Equal(6, update.LevelDeseado);
+            Assert.Equal(6, update.TargetLevel);
             Assert.Null(UpdateMagicPanel.Instance);
             Assert.Null(panel.Parent);
         }
@@ -63,7 +63,7 @@ namespace Tests
             Harness.Read<C.RequestMagicUpgradeInfo>();
 
             Harness.Click(panel.MKeys[3]);
-            Assert.Equal(7, Harness.Read<C.RequestMagicUpgradeInfo>().LevelDeseado);
+            Assert.Equal(7, Harness.Read<C.RequestMagicUpgradeInfo>().TargetLevel);
             Harness.Click(panel.SaveButton);
             Assert.Equal("Please wait for the upgrade information.", Message(scene));
             Harness.Click(scene.Controls.OfType<MirMessageBox>().Last().OKButton);
@@ -79,7 +79,7 @@ namespace Tests
             Assert.Null(UpdateMagicPanel.Instance);
 
             panel = Open(scene, "GreatFireBall");
-            Assert.Equal(4, Harness.Read<C.RequestMagicUpgradeInfo>().LevelDeseado);
+            Assert.Equal(4, Harness.Read<C.RequestMagicUpgradeInfo>().TargetLevel);
             S.MagicUpgradeInfo reply = Reply(4, 100);
             reply.Magic = Spell.GreatFireBall;
             scene.ProcessPacket(reply);

@@ -98,11 +98,11 @@ namespace GameServer
                     Console.WriteLine($"ToggleItemFavourite {toggle.UniqueID} {toggle.Favourite}");
                     break;
                 case C.MagicUpdate update:
-                    Console.WriteLine($"MagicUpdate {update.Magic} {update.LevelDeseado}");
+                    Console.WriteLine($"MagicUpdate {update.Magic} {update.TargetLevel}");
                     break;
                 case C.RequestMagicUpgradeInfo request:
-                    S.MagicUpgradeInfo row = _world.Upgrades.FirstOrDefault(u => u.Magic == request.Magic && u.TargetLevel == request.LevelDeseado);
-                    Console.WriteLine($"RequestMagicUpgradeInfo {request.Magic} {request.LevelDeseado}: {(row == null ? "no such row" : "answered")}");
+                    S.MagicUpgradeInfo row = _world.Upgrades.FirstOrDefault(u => u.Magic == request.Magic && u.TargetLevel == request.TargetLevel);
+                    Console.WriteLine($"RequestMagicUpgradeInfo {request.Magic} {request.TargetLevel}: {(row == null ? "no such row" : "answered")}");
                     if (row != null) Send(stream, row);
                     break;
             }

@@ -275,7 +275,7 @@ namespace Client.MirScenes.Dialogs
                     Network.Enqueue(new ClientPackets.MagicUpdate
                     {
                         Magic = Magic.Spell,
-                        LevelDeseado = SelectedLevel
+                        TargetLevel = SelectedLevel
                     });
                     Dispose();
                 };
@@ -354,7 +354,7 @@ namespace Client.MirScenes.Dialogs
             // Set before the request is enqueued so the reply can be matched against it in
             // ApplyUpgradeInfo.
             SelectedLevel = level;
-            ResaltarLevel(level);
+            HighlightLevel(level);
 
             // Cleared before each request so values from the previously selected level can never
             // pass the Save checks while the new reply is pending.
@@ -370,7 +370,7 @@ namespace Client.MirScenes.Dialogs
             Network.Enqueue(new ClientPackets.RequestMagicUpgradeInfo
             {
                 Magic = Magic.Spell,
-                LevelDeseado = SelectedLevel
+                TargetLevel = SelectedLevel
             });
         }
 
@@ -427,42 +427,42 @@ namespace Client.MirScenes.Dialogs
             if (UpgradeInfoLabelRight != null) UpgradeInfoLabelRight.Hint = hint;
         }
 
-        private void ResaltarLevel(int nivel)
+        private void HighlightLevel(int level)
         {
-            // Buttons for levels already reached are locked. maxActual is Level - 3, so level 5
+            // Buttons for levels already reached are locked. lockedCount is Level - 3, so level 5
             // locks two buttons (levels 4 and 5), and level 3 or below locks none.
-            int maxActual = 0;
+            int lockedCount = 0;
             if (Magic != null && Magic.Level >= 4)
-                maxActual = Magic.Level - 3;
+                lockedCount = Magic.Level - 3;
 
-            if (maxActual < 0) maxActual = 0;
-            if (maxActual > MKeys.Length) maxActual = MKeys.Length;
+            if (lockedCount < 0) lockedCount = 0;
+            if (lockedCount > MKeys.Length) lockedCount = MKeys.Length;
 
             for (int i = 0; i < MKeys.Length; i++)
             {
-                if (i < maxActual)
+                if (i < lockedCount)
                 {
                     // Each button uses its own block of eight frames: +5 normal, +6 hover, +7
                     // pressed, also used for locked, and +8 selected.
-                    MKeys[i].Index = (i) * 8 + 7;
-                    MKeys[i].HoverIndex = (i) * 8 + 7;
-                    MKeys[i].PressedIndex = (i) * 8 + 7;
+                    MKeys[i].Index = i * 8 + 7;
+                    MKeys[i].HoverIndex = i * 8 + 7;
+                    MKeys[i].PressedIndex = i * 8 + 7;
                     MKeys[i].Enabled = false;
                     continue;
                 }
 
                 MKeys[i].Enabled = true;
-                MKeys[i].Index = (i) * 8 + 5;
-                MKeys[i].HoverIndex = (i) * 8 + 6;
-                MKeys[i].PressedIndex = (i) * 8 + 7;
+                MKeys[i].Index = i * 8 + 5;
+                MKeys[i].HoverIndex = i * 8 + 6;
+                MKeys[i].PressedIndex = i * 8 + 7;
 
                 // Button i stands for level i + 4, matching the mapping used by the click
                 // handlers.
-                if (nivel - 4 == i)
+                if (level - 4 == i)
                 {
-                    MKeys[i].Index = (i) * 8 + 8;
-                    MKeys[i].HoverIndex = (i) * 8 + 8;
-                    MKeys[i].PressedIndex = (i) * 8 + 8;
+                    MKeys[i].Index = i * 8 + 8;
+                    MKeys[i].HoverIndex = i * 8 + 8;
+                    MKeys[i].PressedIndex = i * 8 + 8;
                 }
             }
         }
