@@ -52,11 +52,10 @@ namespace Client.MirControls
                 if (item.Info == null || !item.Info.AllowUserFavourite) return;
                 // The new state is sent to the server rather than set locally; the local flag is
                 // left as it is.
-                bool newVal = !item.UserFavourite;
                 Network.Enqueue(new ClientPackets.ToggleItemFavourite
                 {
                     UniqueID = item.UniqueID,
-                    Favourite = newVal
+                    Favourite = !item.UserFavourite
                 });
                 Hide();
             };
@@ -89,7 +88,7 @@ namespace Client.MirControls
             Visible = true;
         }
 
-        public void Hide()
+        public override void Hide()
         {
             // Dropping the cell reference keeps stale clicks from acting on an item shown earlier.
             _cell = null;
