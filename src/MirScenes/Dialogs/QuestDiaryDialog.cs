@@ -17,14 +17,14 @@ namespace Client.MirScenes.Dialogs
     /// </summary>
     public sealed class QuestDiaryDialog : MirImageControl
     {
-        #region Impostazioni UI
+        #region Fields
         private MirButton _closeButton, _upButton, _downButton;
         private MirLabel _takenQuestsLabel;
         private MirControl _scrollArea;
 
         const int MaxVisibleLines = 25;
-        int startLineIndex;                    // index globale del primo item visibile
-        int totalLinesCount;                   // somma di tutti gli item in tutti i gruppi
+        int startLineIndex;                    // global index of the first visible line
+        int totalLinesCount;                   // sum of the lines of all groups
         const int ScrollAmount = 3;
 
         public List<ClientQuestProgress> Quests = new List<ClientQuestProgress>();
@@ -33,7 +33,7 @@ namespace Client.MirScenes.Dialogs
         private readonly List<QuestDiaryGroupData> _groupData = new List<QuestDiaryGroupData>();
         #endregion
 
-        #region Construttore
+        #region Constructor
         public QuestDiaryDialog()
         {
             Index = 961;
@@ -105,7 +105,7 @@ namespace Client.MirScenes.Dialogs
         }
         #endregion
 
-        #region Scroll con rotella
+        #region Mouse wheel scrolling
         private void QuestDiaryDialog_MouseWheel(object sender, MouseEventArgs e)
         {
             // Zero or a negative delta scrolls down.
@@ -148,7 +148,7 @@ namespace Client.MirScenes.Dialogs
         }
         #endregion
 
-        #region Display quest
+        #region Display quests
         public void DisplayQuests()
         {
             // DisplayQuests runs again from every toggle handler, so the old group controls must
@@ -156,11 +156,11 @@ namespace Client.MirScenes.Dialogs
             ClearLog();
 
             Quests = GameScene.User.CurrentQuests ?? new List<ClientQuestProgress>();
-            _takenQuestsLabel.Text = $"List: {Quests.Count}/{50}";
+            _takenQuestsLabel.Text = $"List: {Quests.Count}/50";
 
             _groupData.Clear();
 
-            // Mappa le quest dal QuestInfoList
+            // Map the quests of QuestInfoList by Index
             Dictionary<int, ClientQuestInfo> infoById = new Dictionary<int, ClientQuestInfo>();
             if (GameScene.QuestInfoList != null)
             {
@@ -174,7 +174,7 @@ namespace Client.MirScenes.Dialogs
                 }
             }
 
-            // Completate per ricostruire il gruppo reale non-repeatable già svolto
+            // Completed quests, to rebuild the non-repeatable part of each group already done
             HashSet<int> activeIds = new HashSet<int>();
             for (int i = 0; i < Quests.Count; i++)
             {
@@ -184,7 +184,7 @@ namespace Client.MirScenes.Dialogs
 
             // Completed quests that are not active again, are known in QuestInfoList and are not
             // repeatable. Skipping active IDs keeps a quest from being listed twice.
-            List<ClientQuestInfo> ghostCompletedQuests = new List<ClientQuestInfo>();
+            List<ClientQuestInfo> completedQuests = new List<ClientQuestInfo>();
             if (GameScene.User != null && GameScene.User.CompletedQuests != null)
             {
                 for (int i = 0; i < GameScene.User.CompletedQuests.Count; i++)
@@ -200,7 +200,7 @@ namespace Client.MirScenes.Dialogs
                     if (info.Type == QuestType.Repeatable || info.Type == QuestType.DailyRepeatable)
                         continue;
 
-                    ghostCompletedQuests.Add(info);
+                    completedQuests.Add(info);
                 }
             }
 
@@ -215,9 +215,9 @@ namespace Client.MirScenes.Dialogs
                 groupSet.Add(prog.QuestInfo.Group);
             }
 
-            for (int i = 0; i < ghostCompletedQuests.Count; i++)
+            for (int i = 0; i < completedQuests.Count; i++)
             {
-                ClientQuestInfo info = ghostCompletedQuests[i];
+                ClientQuestInfo info = completedQuests[i];
                 if (info == null)
                     continue;
 
@@ -246,7 +246,7 @@ namespace Client.MirScenes.Dialogs
             // A quest counts as reachable only if the level lies within Min..Max inclusive, the
             // class is allowed and any prerequisite is completed. It is used only for the
             // undiscovered count, never to filter the list.
-            Func<ClientQuestInfo, bool> canSeeGhostQuest = info =>
+            Func<ClientQuestInfo, bool> isReachable = info =>
             {
                 if (info == null)
                     return false;
@@ -291,16 +291,16 @@ namespace Client.MirScenes.Dialogs
             for (int g = 0; g < groupList.Count; g++)
             {
                 // A null group name becomes empty so that GetHashCode can be called.
-                string groupId = groupList[g] ?? string.Empty;
+                string groupName = groupList[g] ?? string.Empty;
                 // The hash of the group name is the key used in ExpandedGroupHashes.
                 // UpdateTotalLinesCount and the draw loop both read it from
                 // QuestDiaryGroupData.Hash, so all three agree only while it is computed here
                 // alone.
-                int groupHash = groupId.GetHashCode();
+                int groupHash = groupName.GetHashCode();
 
-                var questSlots = new QuestDiaryGroupData
+                var groupData = new QuestDiaryGroupData
                 {
-                    Group = groupId,
+                    Group = groupName,
                     Hash = groupHash
                 };
 
@@ -314,14 +314,14 @@ namespace Client.MirScenes.Dialogs
                     activeGroupQuests.Add(prog);
                 }
 
-                List<ClientQuestInfo> ghostGroupQuests = new List<ClientQuestInfo>();
-                for (int i = 0; i < ghostCompletedQuests.Count; i++)
+                List<ClientQuestInfo> completedGroupQuests = new List<ClientQuestInfo>();
+                for (int i = 0; i < completedQuests.Count; i++)
                 {
-                    ClientQuestInfo info = ghostCompletedQuests[i];
+                    ClientQuestInfo info = completedQuests[i];
                     if (info == null || info.Group != groupList[g])
                         continue;
 
-                    ghostGroupQuests.Add(info);
+                    completedGroupQuests.Add(info);
                 }
 
                 int activeCount = 0;
@@ -329,8 +329,8 @@ namespace Client.MirScenes.Dialogs
                 for (int i = 0; i < activeGroupQuests.Count; i++)
                 {
                     ClientQuestProgress prog = activeGroupQuests[i];
-                    // The counters leave out repeatable and daily quests, but line 364 still puts
-                    // them in the list. A finished but unclaimed quest counts as claimable.
+                    // The counters leave out repeatable and daily quests, but the display list
+                    // still holds them. A finished but unclaimed quest counts as claimable.
                     if (prog == null || prog.QuestInfo == null || isRepeatableOrDaily(prog.QuestInfo))
                         continue;
 
@@ -341,9 +341,9 @@ namespace Client.MirScenes.Dialogs
                 }
 
                 int completedCount = 0;
-                for (int i = 0; i < ghostGroupQuests.Count; i++)
+                for (int i = 0; i < completedGroupQuests.Count; i++)
                 {
-                    if (isRepeatableOrDaily(ghostGroupQuests[i]))
+                    if (isRepeatableOrDaily(completedGroupQuests[i]))
                         continue;
 
                     completedCount++;
@@ -358,7 +358,7 @@ namespace Client.MirScenes.Dialogs
                         if (info == null || info.Group != groupList[g])
                             continue;
 
-                        if (isRepeatableOrDaily(info) || !canSeeGhostQuest(info))
+                        if (isRepeatableOrDaily(info) || !isReachable(info))
                             continue;
 
                         totalPossibleCount++;
@@ -369,17 +369,17 @@ namespace Client.MirScenes.Dialogs
                 for (int i = 0; i < activeGroupQuests.Count; i++)
                 {
                     ClientQuestInfo info = activeGroupQuests[i].QuestInfo;
-                    if (isRepeatableOrDaily(info) || !canSeeGhostQuest(info))
+                    if (isRepeatableOrDaily(info) || !isReachable(info))
                         continue;
 
                     visibleActiveCount++;
                 }
 
                 int visibleCompletedCount = 0;
-                for (int i = 0; i < ghostGroupQuests.Count; i++)
+                for (int i = 0; i < completedGroupQuests.Count; i++)
                 {
-                    ClientQuestInfo info = ghostGroupQuests[i];
-                    if (isRepeatableOrDaily(info) || !canSeeGhostQuest(info))
+                    ClientQuestInfo info = completedGroupQuests[i];
+                    if (isRepeatableOrDaily(info) || !isReachable(info))
                         continue;
 
                     visibleCompletedCount++;
@@ -391,23 +391,23 @@ namespace Client.MirScenes.Dialogs
                 // QuestInfoList.
                 int undiscoveredCount = Math.Max(0, totalPossibleCount - visibleActiveCount - visibleCompletedCount);
 
-                // Riempi lista finale
-                questSlots.ActiveCount = activeCount;
-                questSlots.ClaimCount = claimCount;
-                questSlots.CompletedCount = completedCount;
-                questSlots.UndiscoveredCount = undiscoveredCount;
+                // Fill the final list
+                groupData.ActiveCount = activeCount;
+                groupData.ClaimCount = claimCount;
+                groupData.CompletedCount = completedCount;
+                groupData.UndiscoveredCount = undiscoveredCount;
                 // Active quests come first in each group, then the completed ones.
-                questSlots.DisplayList.AddRange(activeGroupQuests);
+                groupData.DisplayList.AddRange(activeGroupQuests);
 
-                for (int i = 0; i < ghostGroupQuests.Count; i++)
+                for (int i = 0; i < completedGroupQuests.Count; i++)
                 {
-                    ClientQuestInfo info = ghostGroupQuests[i];
+                    ClientQuestInfo info = completedGroupQuests[i];
                     if (isRepeatableOrDaily(info))
                         continue;
 
                     // Completed quests have no progress entry, so one is made up that reads as
                     // done and not taken.
-                    questSlots.DisplayList.Add(new ClientQuestProgress
+                    groupData.DisplayList.Add(new ClientQuestProgress
                     {
                         Id = info.Index,
                         QuestInfo = info,
@@ -417,7 +417,7 @@ namespace Client.MirScenes.Dialogs
                     });
                 }
 
-                _groupData.Add(questSlots);
+                _groupData.Add(groupData);
             }
 
             UpdateTotalLinesCount();
@@ -427,9 +427,9 @@ namespace Client.MirScenes.Dialogs
             if (startLineIndex > totalLinesCount - MaxVisibleLines)
                 startLineIndex = Math.Max(0, totalLinesCount - MaxVisibleLines);
 
-            int yaw = 0;
+            int nextY = 0;
             int linesDrawn = 0;
-            int remaining = 0;
+            int linesBefore = 0;
 
             for (int g = 0; g < _groupData.Count; g++)
             {
@@ -440,47 +440,46 @@ namespace Client.MirScenes.Dialogs
                 var displayList = data.DisplayList;
                 // A group takes one header line, plus one line per listed quest when open.
                 // UpdateTotalLinesCount must count the same way.
-                int gItemCount = expanded ? displayList.Count + 1 : 1;
+                int groupLines = expanded ? displayList.Count + 1 : 1;
 
-                // Skip gruppi fuori schermo verticale:
-                if (remaining + gItemCount <= startLineIndex)
+                // Skip groups above the view:
+                if (linesBefore + groupLines <= startLineIndex)
                 {
-                    remaining += gItemCount;
+                    linesBefore += groupLines;
                     continue;
                 }
 
-                // Fermati se si è riempito lo schermo:
+                // Stop once the view is full:
                 if (linesDrawn >= MaxVisibleLines)
                     break;
 
-                // Calcola quante righe disegnare in questo gruppo
+                // Work out how many lines of this group to draw
                 int canShow = MaxVisibleLines - linesDrawn;
                 // Lines of this group that lie above the viewport, e.g. startLineIndex 5 after a
                 // 3-line group gives 2.
-                int skipIntoGroup = Math.Max(0, startLineIndex - remaining);
-                int drawN = Math.Min(gItemCount - skipIntoGroup, canShow);
+                int skipIntoGroup = Math.Max(0, startLineIndex - linesBefore);
+                int drawN = Math.Min(groupLines - skipIntoGroup, canShow);
 
-                // Determina se la rotella di questo gruppo è "chiusa" e skipIntoGroup > 0
+                // Pick the quests to show from whether this group is open and skipIntoGroup > 0
                 List<ClientQuestProgress> visible = displayList;
                 // The header stays in view in place of the group's first visible line, so skipping
                 // k lines into an open group drops k quests.
                 if (expanded && skipIntoGroup > 0)
                 {
-                    // la rotella resta in vista, saltiamo skipIntoGroup quest
-                    int subSkip = skipIntoGroup;
-                    if (subSkip < displayList.Count)
-                        visible = displayList.Skip(subSkip).Take(drawN - 1).ToList();
+                    // the header stays in view; skip skipIntoGroup quests
+                    if (skipIntoGroup < displayList.Count)
+                        visible = displayList.Skip(skipIntoGroup).Take(drawN - 1).ToList();
                     else
                         visible = new List<ClientQuestProgress>();
                 }
                 else if (!expanded)
                 {
-                    // rotella chiusa ⇒ nessuna quest
+                    // closed group ⇒ no quests
                     visible = new List<ClientQuestProgress>();
                 }
                 else
                 {
-                    // rotella aperta ⇒ skipIntoGroup == 0 e prendiamo il primo (drawN - 1) delle quest
+                    // open group ⇒ skipIntoGroup == 0, so take the first drawN - 1 quests
                     if (drawN - 1 < displayList.Count)
                         visible = displayList.Take(drawN - 1).ToList();
                 }
@@ -496,12 +495,12 @@ namespace Client.MirScenes.Dialogs
                 )
                 {
                     Parent = _scrollArea,
-                    Location = new Point(0, yaw),
+                    Location = new Point(0, nextY),
                     Visible = true
                 };
                 AttachWheel(groupCtrl);
 
-                // Evento toggle
+                // Toggle event
                 groupCtrl.ExpandedChanged += (o, e) =>
                 {
                     if (groupCtrl.Expanded)
@@ -513,11 +512,11 @@ namespace Client.MirScenes.Dialogs
                 };
 
                 // Each group is stacked right under the one before, using its actual height.
-                yaw += groupCtrl.SizeY;
+                nextY += groupCtrl.SizeY;
                 linesDrawn += drawN;
                 TaskGroups.Add(groupCtrl);
 
-                remaining += gItemCount;
+                linesBefore += groupLines;
             }
 
             AdjustScrollButtons();
